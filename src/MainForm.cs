@@ -1,5 +1,6 @@
 using AntdUI;
 using ObtaNo.Hubs;
+using ObtaNo.Services;
 using ObtaNo.Services.Interface;
 using Serilog;
 using WebSocketSharp.Server;

@@ -1,5 +1,6 @@
 using AntdUI;
 using ObtaNo.Models;
+using ObtaNo.Services;
 using ObtaNo.Services.Interface;
 using ObtaNo.Utilities;
 using ObtaNo.Views;

@@ -60,7 +60,7 @@ namespace ObtaNo.Hubs
                     IsSuccess = false,
                     Message = ex.Message
                 }));
-                Log.Fatal(ex, "消息处理异常，内容：" + e.Data);
+                Serilog.Log.Fatal(ex, "消息处理异常，内容：" + e.Data);
             }
         }
         /// <summary>
@@ -125,7 +125,7 @@ namespace ObtaNo.Hubs
                     CheckedKey=input?.PrintTaskId??string.Empty,
                     Message = "打印失败，"+ex.Message
                 }));
-                Log.Fatal(ex, "打印面单失败，内容：" + JsonConvert.SerializeObject(input));
+                Serilog.Log.Fatal(ex, "打印面单失败，内容：" + JsonConvert.SerializeObject(input));
             }
         }
     }

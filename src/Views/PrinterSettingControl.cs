@@ -7,6 +7,7 @@
  * whole configuration.
  */
 using AntdUI;
+using Message = AntdUI.Message;
 using ObtaNo.Models;
 using ObtaNo.Models.Enum;
 using ObtaNo.Services;
