@@ -85,6 +85,7 @@ namespace ObtaNo
                 try
                 {
                     _wsserver?.Stop();
+                    trayIcon.Dispose();
                 }
                 catch (Exception)
                 {
