@@ -9,7 +9,7 @@ namespace AntdUI
 {
     public static class Message
     {
-        public static void error(Form form, string text, int autoClose = 6)
+        public static void error(Form form, string text, int autoClose)
         {
             var notice = new Form
             {
