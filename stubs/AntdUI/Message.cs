@@ -21,8 +21,9 @@ namespace AntdUI
                 Font = form.Font,
                 Text = text,
             };
-            notice.Controls.Add(new System.Windows.Forms.Label { Text = "✖ " + text, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
-            var size = TextRenderer.MeasureText("✖ " + text, notice.Font);
+            var caption = "✖ " + text;
+            notice.Controls.Add(new System.Windows.Forms.Label { Text = caption, Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+            var size = TextRenderer.MeasureText(caption, notice.Font);
             notice.Size = new Size(size.Width + 40, size.Height + 20);
             var area = Config.ShowInWindow ? form.Bounds : Screen.FromControl(form).WorkingArea;
             notice.Location = new Point(area.Left + (area.Width - notice.Width) / 2, area.Top + 60);
