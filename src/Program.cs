@@ -13,7 +13,7 @@ namespace ObtaNo
         /// 应用程序的主入口点。
         /// </summary>
         [STAThread]
-        static async Task Main()
+        static void Main()
         {
             // 配置 Serilog
             Log.Logger = new LoggerConfiguration()

@@ -20,6 +20,7 @@ namespace ObtaNo.Tests
             {
                 Assert.Equal("无忧易售打印 V" + Application.ProductVersion, app.Ui(() => Field<PageHeader>(app.Form, "titlebar").Text));
                 Assert.IsType<PrintControl>(app.Screen);
+                Assert.Equal(ApartmentState.STA, app.Ui(() => Thread.CurrentThread.GetApartmentState()));
             }
             Assert.Contains("主窗体初始化完毕", File.ReadAllText(Path.Combine("logs", $"app-{DateTime.Now:yyyyMMdd}.log")));
         }

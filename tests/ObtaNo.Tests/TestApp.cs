@@ -13,7 +13,7 @@ using WebSocketSharp;
 
 namespace ObtaNo.Tests
 {
-    /// <summary>Runs Program.Main on a UI thread of its own, as the exe does, until Dispose exits it.</summary>
+    /// <summary>Runs the exe's entry point on a UI thread of its own, as the runtime does, until Dispose exits it.</summary>
     internal sealed class RunningApp : IDisposable
     {
         public static readonly string ConfigPath = Path.Combine(AppContext.BaseDirectory, "Data", "config.secure");
@@ -24,8 +24,10 @@ namespace ObtaNo.Tests
         {
             if (!keepConfig) File.Delete(ConfigPath);
             ProgramType.GetProperty("ServiceProvider").SetValue(null, null);
-            thread = new Thread(() => ((Task)ProgramType.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null)).Wait());
-            thread.SetApartmentState(ApartmentState.STA);
+            var main = ProgramType.Assembly.EntryPoint;
+            thread = new Thread(() => main.Invoke(null, null));
+            // As the runtime does, the thread takes the apartment that the entry point asks for.
+            thread.SetApartmentState(main.IsDefined(typeof(STAThreadAttribute), false) ? ApartmentState.STA : ApartmentState.MTA);
             thread.Start();
             var provider = Wait(() => (IServiceProvider)ProgramType.GetProperty("ServiceProvider").GetValue(null));
             Form = (MainForm)provider.GetService(typeof(MainForm));
