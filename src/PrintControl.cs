@@ -29,7 +29,14 @@ namespace ObtaNo
             if (!string.IsNullOrWhiteSpace(printerName) && appConfig.PrinterSettingList.Exists(x => x.PrinterName == printerName) && appConfig.DefaultPrinter != printerName)
             {
                 appConfig.DefaultPrinter = printerName;
-                configService.SaveConfig(appConfig);
+                try
+                {
+                    configService.SaveConfig(appConfig);
+                }
+                catch (Exception ex)
+                {
+                    AntdUI.Message.error(window, "保存失败，" + ex.Message, autoClose: 1);
+                }
             }
             SetPrinterSettingAreaText(printerName, appConfig.PrinterSettingList.FirstOrDefault(x => x.PrinterName == printerName));
         }

@@ -3,7 +3,8 @@
  * configuration is stored as encrypted JSON in Data/config.secure beside the executable.
  * LoadConfig reads and decrypts the file, picks a default printer if none is set, and adds a
  * setting for each new printer through IPrintService. It then swaps the result in under lockObj.
- * SaveConfig writes the file and reloads, so the same defaults are applied to what was saved.
+ * SaveConfig writes the file and reloads, so the same defaults are applied to what was saved;
+ * a failure to write throws to the caller.
  */
 using System.IO;
 using System.Text.Json;
@@ -123,20 +124,14 @@ namespace ObtaNo.Services
 
         public void SaveConfig(AppConfig config)
         {
-            try
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(configPath)!);
-                var jsonString = JsonSerializer.Serialize(config, _jsonOptions);
-                var encrypted = DataProtectorHelper.Encrypt(jsonString);
-                File.WriteAllText(configPath, encrypted); // 覆盖保存
+            Directory.CreateDirectory(Path.GetDirectoryName(configPath)!);
+            var jsonString = JsonSerializer.Serialize(config, _jsonOptions);
+            var encrypted = DataProtectorHelper.Encrypt(jsonString);
+            File.WriteAllText(configPath, encrypted); // 覆盖保存
 
-                // Reloading reapplies the default-printer choice and per-printer defaults. Any
-                // exception in these steps is caught and not reported to the caller.
-                LoadConfig();
-            }
-            catch (Exception)
-            {
-            }
+            // Reloading reapplies the default-printer choice and per-printer defaults. An
+            // exception in these steps reaches the caller, so a failed save is not taken as saved.
+            LoadConfig();
         }
     }
 }

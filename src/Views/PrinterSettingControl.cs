@@ -48,7 +48,7 @@ namespace ObtaNo.Views
 
         /// <summary>
         /// Returns (true, printer name) after saving, or (false, printer name) after showing the
-        /// first failed check; the name comes back on every path.
+        /// first failed check or the failed save; the name comes back on every path.
         /// </summary>
         public Tuple<bool, string> SaveButtonClick()
         {
@@ -105,7 +105,15 @@ namespace ObtaNo.Views
             printerSetting.MarginRight = marginRight;
             printerSetting.ScaleMode = scaleMode.Value;
             printerSetting.DPI = dpi;
-            configService.SaveConfig(config);
+            try
+            {
+                configService.SaveConfig(config);
+            }
+            catch (Exception ex)
+            {
+                Message.error(window, "保存失败，" + ex.Message, autoClose: 1);
+                return new Tuple<bool, string>(false, printerName);
+            }
             return new Tuple<bool, string>(true,printerName);
         }
 

@@ -92,9 +92,15 @@ namespace ObtaNo.Tests
 
                 Assert.Equal("ObtaNoSecond", new ConfigService(new PrintService()).GetAppConfig().DefaultPrinter);
                 Assert.Contains("DPI：150", app.Ui(() => label.Text));
+
+                File.Delete(ConfigPath);
+                Directory.CreateDirectory(ConfigPath); // the settings file cannot be written
+                app.Ui(() => Field<Select>(app.Screen, "printerSelect").SelectedValue = "PDF");
+                Assert.StartsWith("保存失败，", app.Ui(() => Application.OpenForms.Cast<Form>().Last().Text));
             }
             finally
             {
+                if (Directory.Exists(ConfigPath)) Directory.Delete(ConfigPath);
                 Cups.RemovePrinter("ObtaNoSecond");
             }
         }

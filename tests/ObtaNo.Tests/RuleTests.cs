@@ -87,6 +87,11 @@ namespace ObtaNo.Tests
                 scaleMode.SelectedValue = new ComboBoxItem<PdfScaleMode> { Value = PdfScaleMode.FitToPage };
                 Refuses(settings, "DPI不能小于或等于0");
                 dpi.Value = 300;
+                Directory.CreateDirectory(ConfigPath); // the settings file cannot be written
+                var saved = settings.SaveButtonClick().Item1;
+                Directory.Delete(ConfigPath);
+                Assert.False(saved);
+                Assert.StartsWith("保存失败，", Application.OpenForms.Cast<Form>().Last().Text);
                 Assert.True(settings.SaveButtonClick().Item1);
                 Assert.True(File.Exists(ConfigPath));
             });
