@@ -41,7 +41,7 @@ namespace ObtaNo.Hubs
                 switch (model.Action)
                 {
                     case "GetPrinterList":
-                        GetPrinterList();
+                        GetPrinterList().GetAwaiter().GetResult();
                         break;
                     case "PrintLabel":
                         var input = JsonConvert.DeserializeObject<PrintLabelInputModel>(model.Data ?? string.Empty);
