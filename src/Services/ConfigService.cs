@@ -112,13 +112,11 @@ namespace ObtaNo.Services
             {
                 // Only the wrapper is new: PrinterSettingList is the same list the service holds,
                 // so edits to it or to its entries change the live config.
-                var copy = new AppConfig
+                return new AppConfig
                 {
                     DefaultPrinter = config.DefaultPrinter,
                     PrinterSettingList = config.PrinterSettingList
                 };
-
-                return copy;
             }
         }
 

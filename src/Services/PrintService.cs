@@ -35,8 +35,7 @@ namespace ObtaNo.Services
         public List<PaperSize> GetPaperSizes(string printerName)
         {
             var printerSettings = new PrinterSettings { PrinterName = printerName };
-            var res = printerSettings.PaperSizes.Cast<PaperSize>().ToList();
-            return res;
+            return printerSettings.PaperSizes.Cast<PaperSize>().ToList();
         }
 
         public PaperSize GetDefaultPaperSize(string printerName)
