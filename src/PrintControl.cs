@@ -57,12 +57,12 @@ namespace ObtaNo
                     OkText = "保存",
                     OnOk = config =>
                     {
-                        var t = form.SaveButtonClick();
-                        if (t.Item1 == false)
+                        var saveResult = form.SaveButtonClick();
+                        if (saveResult.Item1 == false)
                         {
                             return false;
                         }
-                        SetPrinterSettingAreaText(t.Item2, null);
+                        SetPrinterSettingAreaText(saveResult.Item2, null);
                         return true;
                     },
                     CloseIcon = true,
