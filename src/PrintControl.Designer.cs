@@ -34,7 +34,7 @@ namespace ObtaNo
             printerSelectLabel = new AntdUI.Label();
             printerSelect = new AntdUI.Select();
             modifyConfigButton = new AntdUI.Button();
-            label1 = new AntdUI.Label();
+            printerSettingTitleLabel = new AntdUI.Label();
             printerSettingLabel = new AntdUI.Label();
             SuspendLayout();
             // 
@@ -73,15 +73,15 @@ namespace ObtaNo
             modifyConfigButton.Type = TTypeMini.Primary;
             modifyConfigButton.Click += ModifyConfigButtonClick;
             // 
-            // label1
+            // printerSettingTitleLabel
             // 
-            label1.Font = new Font("Microsoft YaHei UI", 12F);
-            label1.Location = new Point(48, 74);
-            label1.Margin = new Padding(2, 3, 2, 3);
-            label1.Name = "label1";
-            label1.Size = new Size(113, 25);
-            label1.TabIndex = 10;
-            label1.Text = "当前打印机配置";
+            printerSettingTitleLabel.Font = new Font("Microsoft YaHei UI", 12F);
+            printerSettingTitleLabel.Location = new Point(48, 74);
+            printerSettingTitleLabel.Margin = new Padding(2, 3, 2, 3);
+            printerSettingTitleLabel.Name = "printerSettingTitleLabel";
+            printerSettingTitleLabel.Size = new Size(113, 25);
+            printerSettingTitleLabel.TabIndex = 10;
+            printerSettingTitleLabel.Text = "当前打印机配置";
             // 
             // printerSettingLabel
             // 
@@ -99,7 +99,7 @@ namespace ObtaNo
             // 
             AutoScaleMode = AutoScaleMode.Inherit;
             Controls.Add(printerSettingLabel);
-            Controls.Add(label1);
+            Controls.Add(printerSettingTitleLabel);
             Controls.Add(modifyConfigButton);
             Controls.Add(printerSelect);
             Controls.Add(printerSelectLabel);
@@ -114,7 +114,7 @@ namespace ObtaNo
         private AntdUI.Label printerSelectLabel;
         private AntdUI.Select printerSelect;
         private AntdUI.Button modifyConfigButton;
-        private AntdUI.Label label1;
+        private AntdUI.Label printerSettingTitleLabel;
         private AntdUI.Label printerSettingLabel;
     }
 }

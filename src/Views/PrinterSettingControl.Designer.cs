@@ -33,14 +33,14 @@ namespace ObtaNo.Views
             paperSizeSelect = new AntdUI.Select();
             marginTopLabel = new AntdUI.Label();
             marginTopInput = new AntdUI.InputNumber();
-            label1 = new AntdUI.Label();
-            label2 = new AntdUI.Label();
+            marginTopUnitLabel = new AntdUI.Label();
+            marginBottomUnitLabel = new AntdUI.Label();
             marginBottomInput = new AntdUI.InputNumber();
             marginBottomLabel = new AntdUI.Label();
-            label4 = new AntdUI.Label();
+            marginRightUnitLabel = new AntdUI.Label();
             marginRightInput = new AntdUI.InputNumber();
             marginRightLabel = new AntdUI.Label();
-            label6 = new AntdUI.Label();
+            marginLeftUnitLabel = new AntdUI.Label();
             marginLeftInput = new AntdUI.InputNumber();
             marginLeftLabel = new AntdUI.Label();
             scaleModeSelect = new AntdUI.Select();
@@ -104,25 +104,25 @@ namespace ObtaNo.Views
             marginTopInput.TabIndex = 2;
             marginTopInput.Text = "0";
             // 
-            // label1
+            // marginTopUnitLabel
             // 
-            label1.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
-            label1.Location = new System.Drawing.Point(160, 84);
-            label1.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
-            label1.Name = "label1";
-            label1.Size = new System.Drawing.Size(45, 25);
-            label1.TabIndex = 2;
-            label1.Text = "mm";
+            marginTopUnitLabel.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
+            marginTopUnitLabel.Location = new System.Drawing.Point(160, 84);
+            marginTopUnitLabel.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            marginTopUnitLabel.Name = "marginTopUnitLabel";
+            marginTopUnitLabel.Size = new System.Drawing.Size(45, 25);
+            marginTopUnitLabel.TabIndex = 2;
+            marginTopUnitLabel.Text = "mm";
             // 
-            // label2
+            // marginBottomUnitLabel
             // 
-            label2.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
-            label2.Location = new System.Drawing.Point(347, 84);
-            label2.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
-            label2.Name = "label2";
-            label2.Size = new System.Drawing.Size(37, 25);
-            label2.TabIndex = 2;
-            label2.Text = "mm";
+            marginBottomUnitLabel.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
+            marginBottomUnitLabel.Location = new System.Drawing.Point(347, 84);
+            marginBottomUnitLabel.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            marginBottomUnitLabel.Name = "marginBottomUnitLabel";
+            marginBottomUnitLabel.Size = new System.Drawing.Size(37, 25);
+            marginBottomUnitLabel.TabIndex = 2;
+            marginBottomUnitLabel.Text = "mm";
             // 
             // marginBottomInput
             // 
@@ -146,15 +146,15 @@ namespace ObtaNo.Views
             marginBottomLabel.TabIndex = 2;
             marginBottomLabel.Text = "下边距";
             // 
-            // label4
+            // marginRightUnitLabel
             // 
-            label4.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
-            label4.Location = new System.Drawing.Point(347, 121);
-            label4.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
-            label4.Name = "label4";
-            label4.Size = new System.Drawing.Size(37, 25);
-            label4.TabIndex = 2;
-            label4.Text = "mm";
+            marginRightUnitLabel.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
+            marginRightUnitLabel.Location = new System.Drawing.Point(347, 121);
+            marginRightUnitLabel.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            marginRightUnitLabel.Name = "marginRightUnitLabel";
+            marginRightUnitLabel.Size = new System.Drawing.Size(37, 25);
+            marginRightUnitLabel.TabIndex = 2;
+            marginRightUnitLabel.Text = "mm";
             // 
             // marginRightInput
             // 
@@ -178,15 +178,15 @@ namespace ObtaNo.Views
             marginRightLabel.TabIndex = 2;
             marginRightLabel.Text = "右边距";
             // 
-            // label6
+            // marginLeftUnitLabel
             // 
-            label6.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
-            label6.Location = new System.Drawing.Point(160, 121);
-            label6.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
-            label6.Name = "label6";
-            label6.Size = new System.Drawing.Size(45, 25);
-            label6.TabIndex = 2;
-            label6.Text = "mm";
+            marginLeftUnitLabel.Font = new System.Drawing.Font("Microsoft YaHei UI", 11F);
+            marginLeftUnitLabel.Location = new System.Drawing.Point(160, 121);
+            marginLeftUnitLabel.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            marginLeftUnitLabel.Name = "marginLeftUnitLabel";
+            marginLeftUnitLabel.Size = new System.Drawing.Size(45, 25);
+            marginLeftUnitLabel.TabIndex = 2;
+            marginLeftUnitLabel.Text = "mm";
             // 
             // marginLeftInput
             // 
@@ -273,16 +273,16 @@ namespace ObtaNo.Views
             Controls.Add(dpiLabel);
             Controls.Add(scaleModeSelect);
             Controls.Add(scaleModeLabel);
-            Controls.Add(label4);
+            Controls.Add(marginRightUnitLabel);
             Controls.Add(marginRightInput);
             Controls.Add(marginRightLabel);
-            Controls.Add(label6);
+            Controls.Add(marginLeftUnitLabel);
             Controls.Add(marginLeftInput);
             Controls.Add(marginLeftLabel);
-            Controls.Add(label2);
+            Controls.Add(marginBottomUnitLabel);
             Controls.Add(marginBottomInput);
             Controls.Add(marginBottomLabel);
-            Controls.Add(label1);
+            Controls.Add(marginTopUnitLabel);
             Controls.Add(marginTopInput);
             Controls.Add(marginTopLabel);
             Controls.Add(paperSizeSelect);
@@ -301,14 +301,14 @@ namespace ObtaNo.Views
         private AntdUI.Select paperSizeSelect;
         private AntdUI.Label marginTopLabel;
         private AntdUI.InputNumber marginTopInput;
-        private AntdUI.Label label1;
-        private AntdUI.Label label2;
+        private AntdUI.Label marginTopUnitLabel;
+        private AntdUI.Label marginBottomUnitLabel;
         private AntdUI.InputNumber marginBottomInput;
         private AntdUI.Label marginBottomLabel;
-        private AntdUI.Label label4;
+        private AntdUI.Label marginRightUnitLabel;
         private AntdUI.InputNumber marginRightInput;
         private AntdUI.Label marginRightLabel;
-        private AntdUI.Label label6;
+        private AntdUI.Label marginLeftUnitLabel;
         private AntdUI.InputNumber marginLeftInput;
         private AntdUI.Label marginLeftLabel;
         private AntdUI.Select scaleModeSelect;
